@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Abeo.Controls;
 using LotusAPI;
 using LotusAPI.Data;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace WELDEFEN.App.DBViewer
 {

@@ -1,0 +1,165 @@
+// Stand-in for VS2015BlueTheme of the DockPanelSuite.ThemeVS2015 package, which is not served:
+// a plain theme that gives DockPanel every part it asks its theme for, with one tab per content.
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+namespace WeifenLuo.WinFormsUI.Docking
+{
+    /// <summary>
+    /// Plain blue theme: flat tab strips, no captions, no auto-hide strip and no drag indicators.
+    /// </summary>
+    public class VS2015BlueTheme : ThemeBase
+    {
+        public VS2015BlueTheme()
+        {
+            ColorPalette = new DockPanelColorPalette(new PlainPaletteFactory());
+            var factory = new PlainFactory();
+            Extender.DockPaneStripFactory = factory;
+            Extender.DockPaneCaptionFactory = factory;
+            Extender.AutoHideStripFactory = factory;
+            Extender.AutoHideWindowFactory = factory;
+            Extender.DockWindowFactory = factory;
+            Extender.DockPaneSplitterControlFactory = factory;
+            Extender.WindowSplitterControlFactory = factory;
+            Extender.DockOutlineFactory = factory;
+            Extender.DockIndicatorFactory = factory;
+            Extender.PaneIndicatorFactory = factory;
+            Extender.PanelIndicatorFactory = factory;
+        }
+
+        private class PlainPaletteFactory : IPaletteFactory
+        {
+            public void Initialize(DockPanelColorPalette palette)
+            {
+            }
+        }
+
+        private class PlainFactory : DockPanelExtender.IDockPaneStripFactory, DockPanelExtender.IDockPaneCaptionFactory,
+            DockPanelExtender.IAutoHideStripFactory, DockPanelExtender.IAutoHideWindowFactory, DockPanelExtender.IDockWindowFactory,
+            DockPanelExtender.IDockPaneSplitterControlFactory, DockPanelExtender.IWindowSplitterControlFactory,
+            DockPanelExtender.IDockOutlineFactory, DockPanelExtender.IDockIndicatorFactory,
+            DockPanelExtender.IPaneIndicatorFactory, DockPanelExtender.IPanelIndicatorFactory
+        {
+            public DockPaneStripBase CreateDockPaneStrip(DockPane pane) => new TabStrip(pane);
+            public DockPaneCaptionBase CreateDockPaneCaption(DockPane pane) => new NoCaption(pane);
+            public AutoHideStripBase CreateAutoHideStrip(DockPanel panel) => new NoAutoHideStrip(panel);
+            public DockPanel.AutoHideWindowControl CreateAutoHideWindow(DockPanel panel) => new DockPanel.AutoHideWindowControl(panel);
+            public DockWindow CreateDockWindow(DockPanel panel, DockState state) => new PlainDockWindow(panel, state);
+            public DockPane.SplitterControlBase CreateSplitterControl(DockPane pane) => new DockPane.SplitterControlBase(pane);
+            public SplitterBase CreateSplitterControl(ISplitterHost host) => new SplitterBase();
+            public DockOutlineBase CreateDockOutline() => new NoOutline();
+            public DockPanel.DockDragHandler.DockIndicator CreateDockIndicator(DockPanel.DockDragHandler handler) => new DockPanel.DockDragHandler.DockIndicator(handler);
+            public DockPanel.IPaneIndicator CreatePaneIndicator(ThemeBase theme) => null;
+            public DockPanel.IPanelIndicator CreatePanelIndicator(DockStyle style, ThemeBase theme) => null;
+        }
+
+        private class PlainDockWindow : DockWindow
+        {
+            public PlainDockWindow(DockPanel panel, DockState state) : base(panel, state)
+            {
+            }
+        }
+
+        private class NoCaption : DockPaneCaptionBase
+        {
+            public NoCaption(DockPane pane) : base(pane)
+            {
+            }
+
+            protected override int MeasureHeight() => 0;
+        }
+
+        private class NoAutoHideStrip : AutoHideStripBase
+        {
+            public NoAutoHideStrip(DockPanel panel) : base(panel)
+            {
+            }
+
+            protected override int MeasureHeight() => 0;
+            protected override IDockContent HitTest(Point point) => null;
+            protected override Rectangle GetTabBounds(Tab tab) => Rectangle.Empty;
+        }
+
+        private class NoOutline : DockOutlineBase
+        {
+            protected override void OnShow()
+            {
+            }
+
+            protected override void OnClose()
+            {
+            }
+        }
+
+        /// <summary>
+        /// One tab per content, left to right; a click on a tab activates its content.
+        /// </summary>
+        private class TabStrip : DockPaneStripBase
+        {
+            private const int TabHeight = 24;
+
+            public TabStrip(DockPane pane) : base(pane)
+            {
+                SetStyle(ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
+                Font = SystemFonts.MenuFont;
+            }
+
+            private Rectangle TabRect(int index)
+            {
+                int x = 0;
+                for (int i = 0; i < index; i++) x += TabWidth(i);
+                return new Rectangle(x, 0, TabWidth(index), TabHeight);
+            }
+
+            private int TabWidth(int index) => TextRenderer.MeasureText(Tabs[index].Content.DockHandler.TabText ?? "", Font).Width + 16;
+
+            protected override int MeasureHeight() => TabHeight;
+
+            protected override void EnsureTabVisible(IDockContent content)
+            {
+            }
+
+            protected override int HitTest(Point point)
+            {
+                for (int i = 0; i < Tabs.Count; i++)
+                {
+                    if (TabRect(i).Contains(point)) return i;
+                }
+                return -1;
+            }
+
+            public override GraphicsPath GetOutline(int index)
+            {
+                var path = new GraphicsPath();
+                path.AddRectangle(RectangleToScreen(index < 0 ? ClientRectangle : TabRect(index)));
+                return path;
+            }
+
+            protected override Rectangle GetTabBounds(Tab tab)
+            {
+                for (int i = 0; i < Tabs.Count; i++)
+                {
+                    if (Tabs[i] == tab) return TabRect(i);
+                }
+                return Rectangle.Empty;
+            }
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                e.Graphics.Clear(Color.FromArgb(41, 57, 85));
+                for (int i = 0; i < Tabs.Count; i++)
+                {
+                    var content = Tabs[i].Content;
+                    bool active = DockPane.ActiveContent == content;
+                    var rect = TabRect(i);
+                    using (var brush = new SolidBrush(active ? Color.FromArgb(255, 242, 157) : Color.FromArgb(77, 96, 130)))
+                    {
+                        e.Graphics.FillRectangle(brush, rect);
+                    }
+                    TextRenderer.DrawText(e.Graphics, content.DockHandler.TabText, Font, rect, active ? Color.Black : Color.White);
+                }
+            }
+        }
+    }
+}

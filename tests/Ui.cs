@@ -1,0 +1,88 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WELDEFEN.Tests
+{
+    /// <summary>
+    /// Drives the forms as a user would: their private controls and handlers, a pumped UI
+    /// thread, and modal dialogs answered while they are shown.
+    /// </summary>
+    public abstract class UiTest : IDisposable
+    {
+        protected UiTest()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        }
+
+        public virtual void Dispose()
+        {
+            LotusAPI.DialogUtils.Answer = null;
+            foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+        }
+
+        protected static T Get<T>(object obj, string name)
+        {
+            for (var t = obj.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return (T)f.GetValue(obj);
+            }
+            throw new MissingFieldException(obj.GetType().Name, name);
+        }
+
+        protected static object Call(object obj, string name, params object[] args)
+        {
+            var m = obj.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            var result = m.Invoke(obj, args);
+            if (result is Task task) Run(task);
+            return result;
+        }
+
+        /// <summary>
+        /// Raises a control's event as the control itself does, e.g. "OnDoubleClick".
+        /// </summary>
+        protected static void Raise(Control control, string onEvent, EventArgs args) =>
+            typeof(Control).GetMethod(onEvent, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { args.GetType() }, null).Invoke(control, new object[] { args });
+
+        protected static void Wait(Func<bool> done, int timeoutMs = 15000)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                if (sw.ElapsedMilliseconds > timeoutMs) throw new TimeoutException();
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        protected static void Run(Task task)
+        {
+            Wait(() => task.IsCompleted);
+            task.GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// Once a form of type T is open (e.g. a modal dialog), act on it.
+        /// </summary>
+        protected static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
+        }
+    }
+}
