@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -6,6 +7,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -17,6 +20,11 @@ namespace WELDEFEN.Tests
     /// </summary>
     public abstract class UiTest : IDisposable
     {
+        /// <summary>
+        /// Windows that live for the whole run; the others are closed after each test.
+        /// </summary>
+        protected static readonly List<Form> Kept = new List<Form>();
+
         protected UiTest()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
@@ -25,7 +33,7 @@ namespace WELDEFEN.Tests
         public virtual void Dispose()
         {
             LotusAPI.DialogUtils.Answer = null;
-            foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.TopLevel && !Kept.Contains(f)).ToList()) form.Dispose();
         }
 
         protected static T Get<T>(object obj, string name)
@@ -70,19 +78,31 @@ namespace WELDEFEN.Tests
         }
 
         /// <summary>
-        /// Once a form of type T is open (e.g. a modal dialog), act on it.
+        /// Once a form of type T (with the title, when given) is open, e.g. a modal dialog, act on it.
         /// </summary>
-        protected static void WhenShown<T>(Action<T> act) where T : Form
+        protected static void WhenShown<T>(Action<T> act, string title = null) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (title == null || f.Text == title));
                 if (form == null) return;
                 timer.Dispose();
                 act(form);
             };
             timer.Start();
         }
+    }
+}
+
+namespace WELDEFEN.Tests
+{
+    /// <summary>
+    /// Runs a class's tests in the order of their names.
+    /// </summary>
+    public class ByName : ITestCaseOrderer
+    {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase =>
+            testCases.OrderBy(t => t.TestMethod.Method.Name, StringComparer.Ordinal);
     }
 }

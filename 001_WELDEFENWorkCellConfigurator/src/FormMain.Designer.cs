@@ -57,7 +57,6 @@ namespace WELDEFEN.WorkCellConfigurator
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.logFileWatcher = new LotusAPI.Utils.LogFileWatcher(this.components);
             this.mainMenu.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.dockpanel)).BeginInit();
             this.toolStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -441,7 +440,6 @@ namespace WELDEFEN.WorkCellConfigurator
             this.Text = "Work Cell Configurator";
             this.mainMenu.ResumeLayout(false);
             this.mainMenu.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.dockpanel)).EndInit();
             this.toolStrip1.ResumeLayout(false);
             this.toolStrip1.PerformLayout();
             this.ResumeLayout(false);

@@ -12,7 +12,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 
 namespace WELDEFEN.WorkCellConfigurator
@@ -55,7 +55,8 @@ namespace WELDEFEN.WorkCellConfigurator
             trayIcon.DoubleClick += RestoreApp;
             this.Resize += FormMain_Resize;           
             
-            LoadDefaultLayout();
+            _ddc = new DeserializeDockContent(GetContentFromPersistString);
+            ReloadLayout();
             // This thread listens on a named pipe called after the product name, so a second
             // launch can ask this instance to show itself by sending the line "SHOW".
             Thread t = new Thread(async () =>
@@ -136,8 +137,12 @@ namespace WELDEFEN.WorkCellConfigurator
         /// </summary>
         private void RestoreApp(object sender, EventArgs e)
         {
+            // Under Mono, showing a form hidden while minimized raises Resize while it is still
+            // minimized, which would hide it again: the handler is off until the state is Normal.
+            this.Resize -= FormMain_Resize;
             Show();
             WindowState = FormWindowState.Normal;
+            this.Resize += FormMain_Resize;
             trayIcon.Visible = false;
             BringToFront();
         }
@@ -411,14 +416,14 @@ namespace WELDEFEN.WorkCellConfigurator
 
         private void btPlcMonitor_Click(object sender, EventArgs e)
         {
-            var wc = LaunchTool(() => { return new FormPlcView(); }, "PlcBlocks", false);
+            var wc = LaunchTool(() => { return new FormView(); }, "PlcBlocks", false);
             wc.DockState = DockState.Document;
         
         }
 
         private void btScannerTest_Click(object sender, EventArgs e)
         {
-            var wc = LaunchTool(() => { return new FormScannerTest(); }, "ScannerTest", false, DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockBottom | DockAreas.Document);
+            var wc = LaunchTool(() => { return new FormPointcloudView(); }, "ScannerTest", false, DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockBottom | DockAreas.Document);
             wc.DockState = DockState.Document;
 
         }

@@ -74,10 +74,17 @@ namespace WeifenLuo.WinFormsUI.Docking
         {
             public NoAutoHideStrip(DockPanel panel) : base(panel)
             {
+                Visible = false;
             }
 
             protected override int MeasureHeight() => 0;
             protected override IDockContent HitTest(Point point) => null;
+
+            /// <summary>
+            /// The strip spans the whole panel and is cut to its edges by a region, which Mono
+            /// does not apply to a child window: hidden, it can't cover the docked windows.
+            /// </summary>
+            protected override void SetVisibleCore(bool value) => base.SetVisibleCore(false);
             protected override Rectangle GetTabBounds(Tab tab) => Rectangle.Empty;
         }
 
@@ -143,6 +150,15 @@ namespace WeifenLuo.WinFormsUI.Docking
                     if (Tabs[i] == tab) return TabRect(i);
                 }
                 return Rectangle.Empty;
+            }
+
+            /// <summary>
+            /// The tabs or the active content changed: draw the whole strip again.
+            /// </summary>
+            protected override void OnRefreshChanges()
+            {
+                base.OnRefreshChanges();
+                Invalidate();
             }
 
             protected override void OnPaint(PaintEventArgs e)
