@@ -55,6 +55,27 @@ namespace WELDEFEN.Tests
         }
 
         /// <summary>
+        /// Clicks the button with the text among the control's children.
+        /// </summary>
+        protected static void Click(Control root, string text)
+        {
+            var button = Find<Button>(root, b => b.Text == text);
+            Assert.True(button != null, "no button " + text);
+            button.PerformClick();
+        }
+
+        protected static T Find<T>(Control root, Func<T, bool> match) where T : Control
+        {
+            foreach (Control c in root.Controls)
+            {
+                if (c is T t && match(t)) return t;
+                var found = Find(c, match);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Raises a control's event as the control itself does, e.g. "OnDoubleClick".
         /// </summary>
         protected static void Raise(Control control, string onEvent, EventArgs args) =>
@@ -85,7 +106,7 @@ namespace WELDEFEN.Tests
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (title == null || f.Text == title));
+                var form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && (title == null || f.Text == title));
                 if (form == null) return;
                 timer.Dispose();
                 act(form);

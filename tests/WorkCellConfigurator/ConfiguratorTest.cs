@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using WELDEFEN.Common.WorkCell;
 using WELDEFEN.WorkCellConfigurator;
 
 namespace WELDEFEN.Tests.WorkCellConfigurator
@@ -14,6 +16,12 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
         static ConfiguratorTest()
         {
             Global.SettingDir = Path.Combine(Path.GetTempPath(), "wcc-" + Guid.NewGuid().ToString("N"));
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            Global.RobotServers.Cast<HwServerBase>().Concat(Global.PlcServers).Concat(Global.ScannerServers).ToList().ForEach(x => x.Stop());
         }
 
         /// <summary>

@@ -25,6 +25,10 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
             this.colInput = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colPin = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvBlocks = new System.Windows.Forms.DataGridView();
+            this.colName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colDevice = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colAddress = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colSize = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.panelButtons = new System.Windows.Forms.Panel();
             this.btOK = new System.Windows.Forms.Button();
             this.btCancel = new System.Windows.Forms.Button();
@@ -114,9 +118,34 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
             // 
             // dgvBlocks
             // 
+            this.dgvBlocks.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.colName,
+            this.colDevice,
+            this.colAddress,
+            this.colSize});
             this.dgvBlocks.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvBlocks.Name = "dgvBlocks";
             this.dgvBlocks.TabIndex = 0;
+            // 
+            // colName
+            // 
+            this.colName.HeaderText = "Name";
+            this.colName.Name = "colName";
+            // 
+            // colDevice
+            // 
+            this.colDevice.HeaderText = "Device";
+            this.colDevice.Name = "colDevice";
+            // 
+            // colAddress
+            // 
+            this.colAddress.HeaderText = "Address";
+            this.colAddress.Name = "colAddress";
+            // 
+            // colSize
+            // 
+            this.colSize.HeaderText = "Size";
+            this.colSize.Name = "colSize";
             // 
             // panelButtons
             // 
@@ -181,6 +210,10 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
         private System.Windows.Forms.DataGridViewTextBoxColumn colInput;
         private System.Windows.Forms.DataGridViewTextBoxColumn colPin;
         private System.Windows.Forms.DataGridView dgvBlocks;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colDevice;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colAddress;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colSize;
         private System.Windows.Forms.Panel panelButtons;
         private System.Windows.Forms.Button btOK;
         private System.Windows.Forms.Button btCancel;

@@ -1,21 +1,19 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using LotusAPI.HW;
-using Newtonsoft.Json;
 
 namespace WELDEFEN.WorkCellConfigurator.Forms
 {
     /// <summary>
     /// Edits a PLC's pin map (the output pin of each input), its input and output addresses and,
-    /// when it has them, its memory blocks. The values are read back after OK; Cancel leaves the
-    /// given ones untouched.
+    /// when it has them, its memory blocks, in grids of their own; the caller reads the values
+    /// back after OK, so Cancel leaves the given ones untouched.
     /// </summary>
     public partial class FormPinMapEditor : Form
     {
-        private readonly BindingList<IPLC.MemoryBlock> _blocks;
+        private readonly bool _hasBlocks;
 
         public FormPinMapEditor(string title, int inputCount, string inputAddress, string outputAddress, PinMap pinMap, List<IPLC.MemoryBlock> blocks)
         {
@@ -27,15 +25,11 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
             {
                 dgvPins.Rows.Add(i, pinMap != null && i < pinMap.Pins.Count ? pinMap.Pins[i] : i);
             }
-            if (blocks == null)
+            _hasBlocks = blocks != null;
+            splitContainer.Panel2Collapsed = !_hasBlocks;
+            foreach (var b in blocks ?? new List<IPLC.MemoryBlock>())
             {
-                splitContainer.Panel2Collapsed = true;
-            }
-            else
-            {
-                // The grid edits copies, so Cancel keeps the given blocks as they were.
-                _blocks = new BindingList<IPLC.MemoryBlock>(JsonConvert.DeserializeObject<List<IPLC.MemoryBlock>>(JsonConvert.SerializeObject(blocks)));
-                dgvBlocks.DataSource = _blocks;
+                dgvBlocks.Rows.Add(b.Name, b.Device, b.Address, b.Size);
             }
         }
 
@@ -48,7 +42,14 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
         /// <summary>
         /// Null for a PLC without memory blocks.
         /// </summary>
-        public List<IPLC.MemoryBlock> Blocks => _blocks?.ToList();
+        public List<IPLC.MemoryBlock> Blocks => !_hasBlocks ? null : dgvBlocks.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+            .Select(r => new IPLC.MemoryBlock
+            {
+                Name = Convert.ToString(r.Cells[0].Value),
+                Device = Convert.ToString(r.Cells[1].Value),
+                Address = Convert.ToInt32(r.Cells[2].Value),
+                Size = Convert.ToInt32(r.Cells[3].Value)
+            }).ToList();
 
         private void btOK_Click(object sender, EventArgs e)
         {

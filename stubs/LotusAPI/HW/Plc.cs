@@ -8,9 +8,9 @@ using System.Text.RegularExpressions;
 namespace LotusAPI.HW
 {
     /// <summary>
-    /// A setting value that the editors write back through Value.
+    /// A setting value that the editors write back through Value; kept in JSON as an object.
     /// </summary>
-    [TypeConverter(typeof(ExpandableObjectConverter))]
+    [TypeConverter(typeof(ExpandableObjectConverter)), Newtonsoft.Json.JsonObject]
     public class Param<T>
     {
         public Param(T value)
@@ -70,6 +70,7 @@ namespace LotusAPI.HW
             /// <summary>
             /// The data read last, as hex bytes.
             /// </summary>
+            [Newtonsoft.Json.JsonIgnore]
             public string Contents => string.Join(" ", _data.Select(b => b.ToString("X2")));
 
             public override string ToString() => $"{Name} {Device}{Address}:{Size}";
