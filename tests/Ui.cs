@@ -11,6 +11,7 @@ using Xunit.Abstractions;
 using Xunit.Sdk;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("WELDEFEN.Tests.ProgramEndLast", "WELDEFEN.Tests")]
 
 namespace WELDEFEN.Tests
 {
@@ -118,6 +119,16 @@ namespace WELDEFEN.Tests
 
 namespace WELDEFEN.Tests
 {
+    /// <summary>
+    /// Runs the "Program end" collection after all others: ending the program ends the test
+    /// thread's message loop.
+    /// </summary>
+    public class ProgramEndLast : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections) =>
+            testCollections.OrderBy(c => c.DisplayName == "Program end");
+    }
+
     /// <summary>
     /// Runs a class's tests in the order of their names.
     /// </summary>

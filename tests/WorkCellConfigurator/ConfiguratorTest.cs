@@ -32,7 +32,7 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
         {
             get
             {
-                if (_main == null)
+                if (_main == null || _main.IsDisposed)
                 {
                     _main = new FormMain();
                     _main.Show();

@@ -14,9 +14,9 @@ using Xunit;
 namespace WELDEFEN.Tests.WorkCellConfigurator
 {
     /// <summary>
-    /// The main window's jobs, in the order of their names: Start sees the log view as the
-    /// program starts, and Exit ends the program, so it runs last. Minimizing needs a window
-    /// manager, which the test display lacks; closing takes the same way to the tray.
+    /// The main window's jobs, in the order of their names, so that Start sees the log view as
+    /// the program starts. Minimizing needs a window manager, which the test display lacks;
+    /// closing takes the same way to the tray.
     /// </summary>
     [TestCaseOrderer("WELDEFEN.Tests.ByName", "WELDEFEN.Tests")]
     public class FormMainTests : ConfiguratorTest
@@ -89,9 +89,16 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
             Assert.Equal(DockState.Document, LogView.DockState);
             Assert.Contains(LogView.Lines.Cast<string>(), l => l.EndsWith("LotusAPI initialized"));
         }
+    }
 
+    /// <summary>
+    /// Exit ends the program, so it runs after all other tests.
+    /// </summary>
+    [Collection("Program end")]
+    public class ExitTests : ConfiguratorTest
+    {
         [Fact]
-        public void Last_Exit_RefusedAtEitherPromptKeepsRunningAcceptedEndsTheProgram()
+        public void Exit_RefusedAtEitherPromptKeepsRunningAcceptedEndsTheProgram()
         {
             var prompts = new System.Collections.Generic.List<string>();
             bool confirm = false, permit = false;
@@ -110,11 +117,28 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
 
             prompts.Clear();
             permit = true;
-            var tray = Get<NotifyIcon>(Main, "trayIcon");
-            tray.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Exit").PerformClick();
-            Assert.True(Main.IsDisposed);
-            // Takes the quit message that ending the program left, so later tests' dialogs still show.
-            Application.DoEvents();
+            // Exit from the tray menu inside a message loop, as Program runs one: the loop ends
+            // when the program ends; a safety timer ends it otherwise.
+            bool ended = true;
+            var exit = new Timer { Interval = 50 };
+            exit.Tick += (s, e) =>
+            {
+                exit.Dispose();
+                Get<NotifyIcon>(Main, "trayIcon").ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Exit").PerformClick();
+            };
+            var safety = new Timer { Interval = 10000 };
+            safety.Tick += (s, e) =>
+            {
+                safety.Dispose();
+                ended = false;
+                Application.ExitThread();
+            };
+            exit.Start();
+            safety.Start();
+            Application.Run();
+            safety.Dispose();
+            Assert.True(ended);
+            Assert.Equal(2, prompts.Count);
         }
     }
 }
