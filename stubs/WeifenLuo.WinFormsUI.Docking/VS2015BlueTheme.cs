@@ -105,6 +105,7 @@ namespace WeifenLuo.WinFormsUI.Docking
         private class TabStrip : DockPaneStripBase
         {
             private const int TabHeight = 24;
+            private const int CloseSize = 10;
 
             public TabStrip(DockPane pane) : base(pane)
             {
@@ -119,7 +120,26 @@ namespace WeifenLuo.WinFormsUI.Docking
                 return new Rectangle(x, 0, TabWidth(index), TabHeight);
             }
 
-            private int TabWidth(int index) => TextRenderer.MeasureText(Tabs[index].Content.DockHandler.TabText ?? "", Font).Width + 16;
+            private int TabWidth(int index) => TextRenderer.MeasureText(Tabs[index].Content.DockHandler.TabText ?? "", Font).Width + 16 + CloseSize;
+
+            /// <summary>
+            /// The close glyph at the right end of a tab.
+            /// </summary>
+            private Rectangle CloseRect(int index)
+            {
+                var tab = TabRect(index);
+                return new Rectangle(tab.Right - CloseSize - 4, (TabHeight - CloseSize) / 2, CloseSize, CloseSize);
+            }
+
+            protected override void OnMouseUp(MouseEventArgs e)
+            {
+                base.OnMouseUp(e);
+                int index = HitTest(e.Location);
+                if (e.Button == MouseButtons.Left && index >= 0 && CloseRect(index).Contains(e.Location) && Tabs[index].Content.DockHandler.CloseButton)
+                {
+                    Tabs[index].Content.DockHandler.Close();
+                }
+            }
 
             protected override int MeasureHeight() => TabHeight;
 
@@ -173,7 +193,14 @@ namespace WeifenLuo.WinFormsUI.Docking
                     {
                         e.Graphics.FillRectangle(brush, rect);
                     }
-                    TextRenderer.DrawText(e.Graphics, content.DockHandler.TabText, Font, rect, active ? Color.Black : Color.White);
+                    var fore = active ? Color.Black : Color.White;
+                    TextRenderer.DrawText(e.Graphics, content.DockHandler.TabText, Font, new Rectangle(rect.X, rect.Y, rect.Width - CloseSize - 4, rect.Height), fore);
+                    using (var pen = new Pen(fore))
+                    {
+                        var x = CloseRect(i);
+                        e.Graphics.DrawLine(pen, x.Left, x.Top, x.Right, x.Bottom);
+                        e.Graphics.DrawLine(pen, x.Left, x.Bottom, x.Right, x.Top);
+                    }
                 }
             }
         }

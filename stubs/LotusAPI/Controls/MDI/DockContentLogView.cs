@@ -13,6 +13,8 @@ namespace LotusAPI.Controls.MDI
         public DockContentLogView()
         {
             Text = "Log";
+            // One view for the program's life: closing only hides it, so it can be shown again.
+            HideOnClose = true;
             Controls.Add(_lines);
             Logger.LineLogged += OnLine;
             FormClosed += (s, e) => Logger.LineLogged -= OnLine;
