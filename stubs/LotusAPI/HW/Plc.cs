@@ -118,47 +118,36 @@ namespace LotusAPI.HW
 
 namespace LotusAPI.HW.PLC
 {
-    public class PlcMelsec : PlcBase
+    public class PlcMelsec : DevicePlc<PlcMelsec.MySetting>
     {
-        public class MySetting
+        public class MySetting : DeviceSetting
         {
             public string IP { get; set; } = "127.0.0.1";
             public int Port { get; set; } = 5000;
-            public int InputCount { get; set; } = 32;
-            public Param<string> InputDevice { get; set; } = new Param<string>("X0");
-            public Param<string> OutputDevice { get; set; } = new Param<string>("Y0");
-            public Param<PinMap> PinMap { get; set; } = new Param<PinMap>(new PinMap());
-            public Param<List<IPLC.MemoryBlock>> MemoryBlocks { get; set; } = new Param<List<IPLC.MemoryBlock>>(new List<IPLC.MemoryBlock>());
         }
-
-        private MySetting _setting = new MySetting();
-        public override object Setting { get => _setting; set => _setting = (MySetting)value; }
-        public override IEnumerable<IPLC.MemoryBlock> Blocks => _setting.MemoryBlocks.Value;
-        public override string InputAddress => _setting.InputDevice;
-        public override string OutputAddress => _setting.OutputDevice;
-        public override int InputCount => _setting.InputCount;
     }
 
-    public class PlcLS : PlcBase
+    public class PlcLS : DevicePlc<PlcLS.MySetting>
     {
-        public class MySetting
+        public class MySetting : DeviceSetting
         {
             public string IP { get; set; } = "127.0.0.1";
-            public int InputCount { get; set; } = 32;
-            public Param<string> InputDevice { get; set; } = new Param<string>("P0");
-            public Param<string> OutputDevice { get; set; } = new Param<string>("P100");
-            public Param<PinMap> PinMap { get; set; } = new Param<PinMap>(new PinMap());
-            public Param<List<IPLC.MemoryBlock>> MemoryBlocks { get; set; } = new Param<List<IPLC.MemoryBlock>>(new List<IPLC.MemoryBlock>());
         }
-
-        private MySetting _setting = new MySetting();
-        public override object Setting { get => _setting; set => _setting = (MySetting)value; }
-        public override IEnumerable<IPLC.MemoryBlock> Blocks => _setting.MemoryBlocks.Value;
-        public override string InputAddress => _setting.InputDevice;
-        public override string OutputAddress => _setting.OutputDevice;
-        public override int InputCount => _setting.InputCount;
     }
 
+    /// <summary>
+    /// A PLC of memory only, for a cell without one.
+    /// </summary>
+    public class PlcSimulator : DevicePlc<PlcSimulator.MySetting>
+    {
+        public class MySetting : DeviceSetting
+        {
+        }
+    }
+
+    /// <summary>
+    /// Names its inputs and outputs by address rather than by device.
+    /// </summary>
     public class PlcSiemens : PlcBase
     {
         public class MySetting
@@ -178,50 +167,38 @@ namespace LotusAPI.HW.PLC
         public override string OutputAddress => _setting.OutputAddress;
         public override int InputCount => _setting.InputCount;
     }
+}
 
+namespace LotusAPI.HW
+{
     /// <summary>
-    /// A PLC of memory only, for a cell without one.
+    /// The setting of a PLC that names its input and output devices and has memory blocks.
     /// </summary>
-    public class PlcSimulator : PlcBase
+    public class DeviceSetting
     {
-        public class MySetting
-        {
-            public int InputCount { get; set; } = 32;
-            public Param<string> InputDevice { get; set; } = new Param<string>("X0");
-            public Param<string> OutputDevice { get; set; } = new Param<string>("Y0");
-            public Param<PinMap> PinMap { get; set; } = new Param<PinMap>(new PinMap());
-            public Param<List<IPLC.MemoryBlock>> MemoryBlocks { get; set; } = new Param<List<IPLC.MemoryBlock>>(new List<IPLC.MemoryBlock>());
-        }
+        public int InputCount { get; set; } = 32;
+        public Param<string> InputDevice { get; set; } = new Param<string>("X0");
+        public Param<string> OutputDevice { get; set; } = new Param<string>("Y0");
+        public Param<PinMap> PinMap { get; set; } = new Param<PinMap>(new PinMap());
+        public Param<List<IPLC.MemoryBlock>> MemoryBlocks { get; set; } = new Param<List<IPLC.MemoryBlock>>(new List<IPLC.MemoryBlock>());
+    }
 
-        private MySetting _setting = new MySetting();
-        public override object Setting { get => _setting; set => _setting = (MySetting)value; }
+    public abstract class DevicePlc<TSetting> : PlcBase where TSetting : DeviceSetting, new()
+    {
+        private TSetting _setting = new TSetting();
+        public override object Setting { get => _setting; set => _setting = (TSetting)value; }
         public override IEnumerable<IPLC.MemoryBlock> Blocks => _setting.MemoryBlocks.Value;
         public override string InputAddress => _setting.InputDevice;
         public override string OutputAddress => _setting.OutputDevice;
         public override int InputCount => _setting.InputCount;
     }
-}
 
-namespace LotusAPI.HW
-{
-    public class PlcFuji : PlcBase
+    public class PlcFuji : DevicePlc<PlcFuji.MySetting>
     {
-        public class MySetting
+        public class MySetting : DeviceSetting
         {
             public string IP { get; set; } = "127.0.0.1";
-            public int InputCount { get; set; } = 32;
-            public Param<string> InputDevice { get; set; } = new Param<string>("X0");
-            public Param<string> OutputDevice { get; set; } = new Param<string>("Y0");
-            public Param<PinMap> PinMap { get; set; } = new Param<PinMap>(new PinMap());
-            public Param<List<IPLC.MemoryBlock>> MemoryBlocks { get; set; } = new Param<List<IPLC.MemoryBlock>>(new List<IPLC.MemoryBlock>());
         }
-
-        private MySetting _setting = new MySetting();
-        public override object Setting { get => _setting; set => _setting = (MySetting)value; }
-        public override IEnumerable<IPLC.MemoryBlock> Blocks => _setting.MemoryBlocks.Value;
-        public override string InputAddress => _setting.InputDevice;
-        public override string OutputAddress => _setting.OutputDevice;
-        public override int InputCount => _setting.InputCount;
     }
 
     /// <summary>
