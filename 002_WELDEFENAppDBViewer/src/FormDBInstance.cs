@@ -179,7 +179,9 @@ namespace WELDEFEN.App.DBViewer
         private void trv_MouseDown(object sender, MouseEventArgs e)
         {
             _dblClick = e.Clicks == 2 && e.Button == MouseButtons.Left;
-            
+            // Mono selects the node only after Click; select it here, as Windows does, so a
+            // Shift-click inserts the clicked name.
+            trv.SelectedNode = trv.GetNodeAt(e.Location) ?? trv.SelectedNode;
         }
 
         /// <summary>

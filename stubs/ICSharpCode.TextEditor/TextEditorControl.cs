@@ -80,9 +80,16 @@ namespace ICSharpCode.TextEditor
             _box = box;
         }
 
-        public void Insert(int offset, string text) => _box.Text = _box.Text.Insert(offset, text);
+        public void Insert(int offset, string text) => Replace(offset, 0, text);
 
-        public void Replace(int offset, int length, string text) => _box.Text = _box.Text.Remove(offset, length).Insert(offset, text);
+        /// <summary>
+        /// The caret ends after the new text.
+        /// </summary>
+        public void Replace(int offset, int length, string text)
+        {
+            _box.Text = _box.Text.Remove(offset, length).Insert(offset, text);
+            _box.SelectionStart = offset + text.Length;
+        }
     }
 
     public class Caret

@@ -149,7 +149,10 @@ namespace WELDEFEN.Tests.DBViewer
             Wait(() => Grid(instance) != null);
             Assert.Equal(20, Grid(instance).Rows.Count);
 
-            Call(instance, "InsertTableName", "fast");
+            var fast = trv.Nodes[1];
+            Raise(trv, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, fast.Bounds.X + 2, fast.Bounds.Y + 2, 0));
+            Assert.Same(fast, trv.SelectedNode);
+            Call(instance, "InsertTableName", trv.SelectedNode.Tag.ToString());
             Assert.StartsWith("\"fast\"SELECT", editor.Text);
 
             Call(instance, "nEWToolStripMenuItem_Click", null, EventArgs.Empty);
