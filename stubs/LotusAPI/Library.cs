@@ -4,11 +4,8 @@ namespace LotusAPI
 {
     public static class Library
     {
-        public static bool IsInitialized { get; private set; }
-
         public static void Initialize()
         {
-            IsInitialized = true;
             Logger.Trace("LotusAPI initialized");
         }
     }

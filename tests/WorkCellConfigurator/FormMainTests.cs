@@ -23,6 +23,8 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
     {
         private static DockContentLogView LogView => Get<DockContentLogView>(Main, "_logview");
 
+        private static ListBox.ObjectCollection LogLines => Get<ListBox>(LogView, "_lines").Items;
+
         [Fact]
         public void Job6_About_ShowsTheAboutBox()
         {
@@ -40,11 +42,11 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
             Assert.True(LogView.Visible);
 
             Logger.Warn("welding started");
-            Wait(() => LogView.Lines.Cast<string>().Any(l => l.EndsWith("[WARN] welding started")));
+            Wait(() => LogLines.Cast<string>().Any(l => l.EndsWith("[WARN] welding started")));
 
             Get<LogFileWatcher>(Main, "logFileWatcher").Interval = 100;
             File.WriteAllText(Path.Combine(Global.Setting.LogDir, "9999-12-31.log"), "");
-            Wait(() => LogView.Lines.Count == 0);
+            Wait(() => LogLines.Count == 0);
         }
 
         [Fact]
@@ -87,7 +89,7 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
             Assert.Equal(10, Get<ToolStrip>(Main, "toolStrip1").Items.Count);
             Assert.True(Get<Control>(Main, "flatStatusBar1").Visible);
             Assert.Equal(DockState.Document, LogView.DockState);
-            Assert.Contains(LogView.Lines.Cast<string>(), l => l.EndsWith("LotusAPI initialized"));
+            Assert.Contains(LogLines.Cast<string>(), l => l.EndsWith("LotusAPI initialized"));
         }
     }
 

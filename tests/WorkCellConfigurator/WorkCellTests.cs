@@ -114,7 +114,7 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
             welder.Robot.Pose.X = 120;
             welder.Robot.Pose.Y = 40;
             Wait(() => scene["Welder"].Position[0] == 120f && scene["Welder"].Position[1] == 40f);
-            Wait(() => scene.Contains("Spare"));
+            Wait(() => scene.Objects.Any(o => o.Name == "Spare"));
             Assert.Equal(2, AbeoOS.GetNodes().Count(n => n.Name == "RobotPoseView"));
 
             view3D.Close();

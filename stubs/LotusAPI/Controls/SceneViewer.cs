@@ -43,11 +43,6 @@ namespace LotusAPI.Controls
             get { lock (_objects) return _objects[name]; }
         }
 
-        public bool Contains(string name)
-        {
-            lock (_objects) return _objects.ContainsKey(name);
-        }
-
         public List<SceneObject> Objects
         {
             get { lock (_objects) return _objects.Values.ToList(); }
@@ -60,12 +55,10 @@ namespace LotusAPI.Controls
 
         public SceneViewer(string name, OpenGLView view)
         {
-            Name = name;
             _view = view;
             _view.Scene = Scene;
         }
 
-        public string Name { get; }
         public Scene Scene { get; } = new Scene();
 
         public void Render() => _view.Invalidate();

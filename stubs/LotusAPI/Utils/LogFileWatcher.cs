@@ -42,8 +42,6 @@ namespace LotusAPI.Utils
             _timer.Start();
         }
 
-        public void Stop() => _timer.Stop();
-
         private string Newest() => Directory.Exists(LogDirectory)
             ? new DirectoryInfo(LogDirectory).GetFiles().OrderByDescending(f => f.CreationTimeUtc).ThenByDescending(f => f.Name).FirstOrDefault()?.FullName
             : null;

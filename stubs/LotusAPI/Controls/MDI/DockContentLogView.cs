@@ -20,8 +20,6 @@ namespace LotusAPI.Controls.MDI
             FormClosed += (s, e) => Logger.LineLogged -= OnLine;
         }
 
-        public ListBox.ObjectCollection Lines => _lines.Items;
-
         private void OnLine(string line)
         {
             if (IsDisposed) return;
