@@ -23,11 +23,12 @@ namespace WELDEFEN.App.DBViewer
         }
 
         /// <summary>
-        /// Runs the query of the active connection panel; without one, nothing runs.
+        /// Runs the query of the active connection panel; without one, nothing runs. The active
+        /// content of the document pane follows tab switches under Mono; ActiveDocument does not.
         /// </summary>
         public async Task RunQueryAsync()
         {
-            if (dockPanel.ActiveDocument is FormDBInstance instance)
+            if (dockPanel.ActiveDocumentPane?.ActiveContent is FormDBInstance instance)
             {
                 await instance.RunQueryAsync();
             }

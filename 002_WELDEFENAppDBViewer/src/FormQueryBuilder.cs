@@ -92,6 +92,7 @@ namespace WELDEFEN.App.DBViewer
                     ckbCols.Enabled = true;
                     RebuildQuery();
                 };
+                cbbLIMIT.SelectedIndex = 1;
                 // Selecting index 0 fires SelectedIndexChanged, which fills _colNames; the column
                 // menu handlers index _colNames and need it set. An empty table list makes this
                 // assignment throw, and the catch below reports it.
@@ -99,7 +100,6 @@ namespace WELDEFEN.App.DBViewer
                 // </editor-fold>
 
                 cbbOrderBy.SelectedIndex = 0;
-                cbbLIMIT.SelectedIndex = 1;
 
                 // ckbALL already has a handler that rebuilds, so each toggle rebuilds the query
                 // twice.

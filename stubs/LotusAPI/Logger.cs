@@ -10,9 +10,10 @@ namespace LotusAPI
         private static readonly object _fileLock = new object();
 
         /// <summary>
-        /// Folder of the dated log files; the program points it at its setting.
+        /// Folder of the dated log files: LotusAPI/Logs in the user's application data, unless the
+        /// program points it at its setting.
         /// </summary>
-        public static string LogDirectory { get; set; } = "./Logs/";
+        public static string LogDirectory { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "LotusAPI", "Logs");
 
         /// <summary>
         /// Raised with each logged line, on the thread that logged it.

@@ -34,7 +34,7 @@ namespace WELDEFEN.Tests.DBViewer
 
         private static void CreateSchema(DbConInfo con)
         {
-            var rows = string.Join(", ", Enumerable.Range(1, 25).Select(i => $"({i}, 'R{i}', {i * 10})"));
+            var rows = string.Join(", ", Enumerable.Range(1, 30).Select(i => $"({i}, 'R{i}', {i * 10})"));
             using (var db = con.CreateEngine())
             {
                 foreach (var sql in new[] { "DROP VIEW IF EXISTS fast", "DROP TABLE IF EXISTS robot",
@@ -160,6 +160,25 @@ namespace WELDEFEN.Tests.DBViewer
         }
 
         [Fact]
+        public void DoubleClick_RunsTheQueryOfItsOwnConnection()
+        {
+            var first = ShowInstance(out var viewer);
+            string otherFile = Path.Combine(Path.GetDirectoryName(_dbFile), "other.db");
+            CreateSchema(new DbConInfo { Host = otherFile });
+            var second = new FormDBInstance(new DbConInfo { Host = otherFile });
+            second.Show(Get<DockPanel>(viewer, "dockPanel"), DockState.Document);
+            Get<TextEditorControl>(first, "queryEdit").Text = "DELETE FROM robot";
+            var trv = Get<TreeView>(second, "trv");
+
+            trv.SelectedNode = trv.Nodes[0];
+            Raise(trv, "OnDoubleClick", EventArgs.Empty);
+            Wait(() => Grid(second) != null);
+
+            Assert.Equal(20, Grid(second).Rows.Count);
+            Assert.Null(Grid(first));
+        }
+
+        [Fact]
         public void QueryBuilder_ConditionOrderAndLimitRunIntoTheGrid()
         {
             var instance = ShowInstance(out _);
@@ -179,6 +198,17 @@ namespace WELDEFEN.Tests.DBViewer
 
             Assert.Equal("SELECT * \nFROM \"robot\" \nWHERE ((\"id\"=3) OR (\"id\"=5)) \nORDER BY \"id\" DESC \nLIMIT 25", Get<TextEditorControl>(instance, "queryEdit").Text);
             Assert.Equal(new long[] { 5, 3 }, Grid(instance).Rows.Cast<DataRow>().Select(r => (long)r["id"]));
+        }
+
+        [Fact]
+        public void QueryBuilder_OkRightAwayRunsTheShownLimit()
+        {
+            var instance = ShowInstance(out _);
+            WhenShown<FormQueryBuilder>(qb => Get<Button>(qb, "button1").PerformClick());
+            Call(instance, "sELECTToolStripMenuItem_Click", null, EventArgs.Empty);
+            Wait(() => Grid(instance) != null);
+
+            Assert.Equal(25, Grid(instance).Rows.Count);
         }
 
         [Fact]
