@@ -21,6 +21,11 @@ namespace WELDEFEN.WorkCellConfigurator
         private static readonly List<Subscriber_<RobotPose>> _robotSubs = new List<Subscriber_<RobotPose>>();
 
         /// <summary>
+        /// The servers that the last Load of each configuration started.
+        /// </summary>
+        private static readonly Dictionary<string, List<HwServerBase>> _loaded = new Dictionary<string, List<HwServerBase>>();
+
+        /// <summary>
         /// The folder of the settings, the three hardware configurations and the layout.
         /// </summary>
         public static string SettingDir { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WELDEFEN", "WorkCellConfigurator");
@@ -97,11 +102,13 @@ namespace WELDEFEN.WorkCellConfigurator
         }
 
         /// <summary>
-        /// Stops the old servers, then inits and starts the ones in the file; no file, no servers.
+        /// Stops the old servers and those that the last Load of the file started, then inits and
+        /// starts the ones in the file; no file, no servers.
         /// </summary>
         private static List<T> Load<T>(string name, List<T> old) where T : HwServerBase
         {
             old.ForEach(x => x.Stop());
+            if (_loaded.TryGetValue(name, out var started)) started.ForEach(x => x.Stop());
             string file = ConfigFile(name);
             var servers = File.Exists(file) ? JsonConvert.DeserializeObject<List<T>>(File.ReadAllText(file)) ?? new List<T>() : new List<T>();
             foreach (var server in servers)
@@ -109,6 +116,7 @@ namespace WELDEFEN.WorkCellConfigurator
                 server.Init();
                 server.Start();
             }
+            _loaded[name] = new List<HwServerBase>(servers);
             return servers;
         }
 

@@ -82,6 +82,29 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
         }
 
         [Fact]
+        public void Reload_AfterARemoveAndSaveRunsOnlyTheSavedServers()
+        {
+            DialogUtils.Answer = text => true;
+            Global.ScannerServers = new List<ScannerServer>();
+            var list = List(Open(typeof(ScannerServer)));
+            Click(list, "Add");
+            ((HwServerBase)list.SelectedItem).Name = "Left";
+            Click(list, "Add");
+            ((HwServerBase)list.SelectedItem).Name = "Right";
+            Click(list, "Save");
+            Click(list, "Reload");
+            Assert.NotNull(Node("Left"));
+
+            list.SelectedIndex = 0;
+            Click(list, "Remove");
+            Click(list, "Save");
+            Click(list, "Reload");
+
+            Assert.Null(Node("Left"));
+            Assert.NotNull(Node("Right"));
+        }
+
+        [Fact]
         public void Reconnect_WithNothingSelectedRestartsNothing()
         {
             DialogUtils.Answer = text => true;
