@@ -131,13 +131,21 @@ namespace WeifenLuo.WinFormsUI.Docking
                 return new Rectangle(tab.Right - CloseSize - 4, (TabHeight - CloseSize) / 2, CloseSize, CloseSize);
             }
 
+            /// <summary>
+            /// A click on the close glyph closes the tab as DockPane.CloseContent does: a content
+            /// that hides on close is hidden, not disposed. TryCloseTab is not used: after the
+            /// close it selects a tab by index, which fails when closing one content closes
+            /// another (the 3D view closes the work cell view).
+            /// </summary>
             protected override void OnMouseUp(MouseEventArgs e)
             {
                 base.OnMouseUp(e);
                 int index = HitTest(e.Location);
                 if (e.Button == MouseButtons.Left && index >= 0 && CloseRect(index).Contains(e.Location) && Tabs[index].Content.DockHandler.CloseButton)
                 {
-                    Tabs[index].Content.DockHandler.Close();
+                    var handler = Tabs[index].Content.DockHandler;
+                    if (handler.HideOnClose) handler.Hide();
+                    else handler.Close();
                 }
             }
 
