@@ -156,6 +156,9 @@ namespace WELDEFEN.WorkCellConfigurator
             {
                 if(!LotusAPI.DialogUtils.AskForPermission())
                     return;
+                // The tray icon goes while the display is still open; under Mono, one left shown
+                // is disposed later by a finalizer that fails or holds the process.
+                trayIcon.Visible = false;
                 Global.Terminate();
             }
         }
