@@ -82,6 +82,12 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
             Answer(null);
             Call(Main, "btOpenWorkCell_Click", null, EventArgs.Empty);
             Assert.Same(graph, Global.Graph);
+
+            string other = Path.Combine(Global.SettingDir, "other.json");
+            File.WriteAllText(other, "{ \"Nodes\": [ { \"Name\": \"Fixture\" } ] }");
+            Answer(other);
+            Call(Main, "btOpenWorkCell_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "Fixture" }, scene.Objects.Select(o => o.Name));
             Doc<DockContent>("SceneView").Close();
         }
 

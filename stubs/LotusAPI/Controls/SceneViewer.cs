@@ -38,6 +38,11 @@ namespace LotusAPI.Controls
             }
         }
 
+        public void Clear()
+        {
+            lock (_objects) _objects.Clear();
+        }
+
         public SceneObject this[string name]
         {
             get { lock (_objects) return _objects[name]; }

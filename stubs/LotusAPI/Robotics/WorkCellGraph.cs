@@ -55,10 +55,11 @@ namespace LotusAPI.Robotics.Graph
         }
 
         /// <summary>
-        /// Puts each node into the scene at its place in the cell, and renders.
+        /// Empties the scene, puts each node into it at its place in the cell, and renders.
         /// </summary>
         public void SetupView(SceneViewer view)
         {
+            view.Scene.Clear();
             foreach (var n in Nodes)
             {
                 view.Scene.Add(n.Name).Position = new[] { (float)n.Path.Sum(p => p.X), (float)n.Path.Sum(p => p.Y), (float)n.Path.Sum(p => p.Z) };
