@@ -44,6 +44,14 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
             Logger.Warn("welding started");
             Wait(() => LogLines.Cast<string>().Any(l => l.EndsWith("[WARN] welding started")));
 
+            var strip = Find<DockPaneStripBase>(LogView.Pane, s => true);
+            var close = (System.Drawing.Rectangle)Call(strip, "CloseRect", 0);
+            Raise(strip, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, close.X + 2, close.Y + 2, 0));
+            Assert.False(LogView.Visible);
+            Call(Main, "btLogViewShowHide_Click", null, EventArgs.Empty);
+            Assert.True(LogView.Visible);
+            Assert.Contains(LogLines.Cast<string>(), l => l.EndsWith("[WARN] welding started"));
+
             Get<LogFileWatcher>(Main, "logFileWatcher").Interval = 100;
             File.WriteAllText(Path.Combine(Global.Setting.LogDir, "9999-12-31.log"), "");
             Wait(() => LogLines.Count == 0);
@@ -119,6 +127,9 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
 
             prompts.Clear();
             permit = true;
+            var tray = Get<NotifyIcon>(Main, "trayIcon");
+            Main.Close();
+            Assert.True(tray.Visible);
             // Exit from the tray menu inside a message loop, as Program runs one: the loop ends
             // when the program ends; a safety timer ends it otherwise.
             bool ended = true;
@@ -126,7 +137,7 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
             exit.Tick += (s, e) =>
             {
                 exit.Dispose();
-                Get<NotifyIcon>(Main, "trayIcon").ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Exit").PerformClick();
+                tray.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Exit").PerformClick();
             };
             var safety = new Timer { Interval = 10000 };
             safety.Tick += (s, e) =>
@@ -141,6 +152,7 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
             safety.Dispose();
             Assert.True(ended);
             Assert.Equal(2, prompts.Count);
+            Assert.False(tray.Visible);
         }
     }
 }
