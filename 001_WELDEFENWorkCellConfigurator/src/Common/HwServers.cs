@@ -51,7 +51,10 @@ namespace WELDEFEN.Common.WorkCell
 
         public RobotType Type { get; set; } = RobotType.Simulator;
 
-        [JsonIgnore, Browsable(false)]
+        /// <summary>
+        /// Shown in the property grid, so that a pose typed there is published; not saved.
+        /// </summary>
+        [JsonIgnore, TypeConverter(typeof(ExpandableObjectConverter))]
         public RobotSimulator Robot { get; private set; }
 
         public override void Init() => Robot = new RobotSimulator();

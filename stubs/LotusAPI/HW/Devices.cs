@@ -2,6 +2,7 @@
 // is set by hand, and a scanner that makes a cloud of points.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using LotusAPI.MV;
 
 namespace LotusAPI.HW
@@ -18,6 +19,7 @@ namespace LotusAPI.HW
 
     public class RobotSimulator
     {
+        [TypeConverter(typeof(ExpandableObjectConverter))]
         public RobotPose Pose { get; set; } = new RobotPose();
     }
 

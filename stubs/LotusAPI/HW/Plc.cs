@@ -1,7 +1,10 @@
 // Stand-in for LotusAPI.HW's PLC drivers. Devices are not rebuilt: each PLC reads from its own
-// memory, which a test or a try fills with Write.
+// memory, which a test fills with Write, or, where the environment variable LOTUSAPI_PLC_MEMORY
+// names a folder, device X from the file X.bin there, which a try can write.
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 
@@ -102,9 +105,20 @@ namespace LotusAPI.HW
             return m.Success ? (m.Groups[1].Value.ToUpper(), int.Parse(m.Groups[2].Value)) : ("D", 0);
         }
 
+        /// <summary>
+        /// From the device's file where there is one (byte N is address N, bytes past its end
+        /// read 0), else from the PLC's own memory.
+        /// </summary>
         public byte[] Read(string address, int size)
         {
             var (device, start) = Parse(address);
+            string dir = Environment.GetEnvironmentVariable("LOTUSAPI_PLC_MEMORY");
+            string file = dir == null ? null : Path.Combine(dir, device + ".bin");
+            if (File.Exists(file))
+            {
+                byte[] mem = File.ReadAllBytes(file);
+                return Enumerable.Range(start, size).Select(i => i < mem.Length ? mem[i] : (byte)0).ToArray();
+            }
             lock (_memory) return Device(device).Skip(start).Take(size).ToArray();
         }
 
