@@ -50,7 +50,7 @@ namespace LotusAPI
         /// </summary>
         public static void SaveJsonFile(object obj, string title)
         {
-            if (obj == null) throw new ArgumentNullException(nameof(obj), "There is nothing to save.");
+            if (obj == null) throw new ArgumentException("There is nothing to save.");
             string path;
             if (Answer != null)
             {

@@ -97,7 +97,7 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
             Global.Graph = null;
             Answer(Path.Combine(Global.SettingDir, "none.json"));
             Call(Main, "btSave_Click", null, EventArgs.Empty);
-            Assert.Contains("There is nothing to save.", _prompts.Single());
+            Assert.Equal("There is nothing to save.", _prompts.Single());
             Assert.False(File.Exists(Path.Combine(Global.SettingDir, "none.json")));
         }
 

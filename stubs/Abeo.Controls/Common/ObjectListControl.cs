@@ -23,6 +23,7 @@ namespace Abeo.Controls.Common
         private readonly Button _load = new Button { Text = "Load", AutoSize = true };
         private readonly ToolTip _tips = new ToolTip();
         private List<object> _items = new List<object>();
+        private bool _listing;
 
         public ObjectListControl()
         {
@@ -38,12 +39,16 @@ namespace Abeo.Controls.Common
             remove.Click += (s, e) => RemoveItem();
             _save.Click += (s, e) => SaveEvent?.Invoke(this, EventArgs.Empty);
             _reload.Click += (s, e) => ReloadEvent?.Invoke(this, EventArgs.Empty);
-            _list.SelectedIndexChanged += (s, e) => _grid.SelectedObject = _list.SelectedItem;
+            _list.SelectedIndexChanged += (s, e) => ShowSelected();
             _list.DoubleClick += (s, e) => ItemDoubleClickEvent?.Invoke(this, _list.SelectedItem);
             _grid.PropertyValueChanged += (s, e) =>
             {
                 ObjectPropertyValueChangedEvent?.Invoke(this, e);
                 Refresh();
+                // An edit of a top-level property may replace the objects below it (a PLC's Type
+                // makes a new Setting): the grid loads again, which under Mono collapses it. An
+                // edit within an expanded object leaves the grid as it is.
+                if (e.ChangedItem.Parent?.GridItemType != GridItemType.Property) _grid.Refresh();
             };
         }
 
@@ -131,13 +136,24 @@ namespace Abeo.Controls.Common
         public override void Refresh()
         {
             int index = _list.SelectedIndex;
+            _listing = true;
             _list.BeginUpdate();
             _list.Items.Clear();
             _list.Items.AddRange(_items.ToArray());
             _list.EndUpdate();
             _list.SelectedIndex = index < _items.Count ? index : -1;
-            _grid.Refresh();
+            _listing = false;
+            ShowSelected();
             base.Refresh();
+        }
+
+        /// <summary>
+        /// Shows the selected object in the grid; the grid keeps what it has expanded while the
+        /// selection stays the same object, and while the list is filled again.
+        /// </summary>
+        private void ShowSelected()
+        {
+            if (!_listing && _grid.SelectedObject != _list.SelectedItem) _grid.SelectedObject = _list.SelectedItem;
         }
 
         private void AddItem()

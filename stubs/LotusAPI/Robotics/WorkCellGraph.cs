@@ -96,12 +96,14 @@ namespace LotusAPI.Robotics.Graph
         }
 
         /// <summary>
-        /// A new node on the selected one, or a new root.
+        /// A new node on the selected one, or a new root, under a name that no node has.
         /// </summary>
         public void AddNode()
         {
             var parent = _tree.SelectedNode?.Tag as WorkCellNode;
-            var node = new WorkCellNode { Name = "Node" + (_graph.Nodes.Count + 1), ParentName = parent?.Name ?? "" };
+            int number = _graph.Nodes.Count + 1;
+            while (_graph.Nodes.Any(n => n.Name == "Node" + number)) number++;
+            var node = new WorkCellNode { Name = "Node" + number, ParentName = parent?.Name ?? "" };
             _graph.Nodes.Add(node);
             ShowGraph(node);
         }
