@@ -18,7 +18,12 @@ namespace LotusAPI
         public static bool AskForConfirmation(string message)
         {
             if (Answer != null) return (bool)Answer(message);
-            return MessageBox.Show(message, "Confirmation", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
+            // Under Mono, a prompt with no owner activates the main form when it closes, which maps a
+            // window hidden to the tray: with no active form, the prompt's owner is a form never shown.
+            using (var none = new Form())
+            {
+                return MessageBox.Show(Form.ActiveForm ?? none, message, "Confirmation", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
+            }
         }
 
         public static bool AskForPermission() => AskForConfirmation("This change needs permission. Do you want to go on?");
