@@ -26,6 +26,10 @@ namespace WELDEFEN.WorkCellConfigurator
         /// </summary>
         private string LayoutConfigFile = Global.SettingDir + "/layout.cfg";
         private DockContentLogView _logview = new DockContentLogView();
+        /// <summary>
+        /// The 3D view's closed handler that the last Open added.
+        /// </summary>
+        private FormClosedEventHandler _view3DClosed;
         
 
  
@@ -291,7 +295,9 @@ namespace WELDEFEN.WorkCellConfigurator
                 // the global graph and closes the matching 2D view.
                 Global.SetupRobotSubs();
 
-                Global.WorkCellView3D.FormClosed += (x, y) =>
+                // A reused 3D view keeps one closed handler, the one for the 2D view of this Open.
+                Global.WorkCellView3D.FormClosed -= _view3DClosed;
+                _view3DClosed = (x, y) =>
                 {
                     try
                     {
@@ -306,6 +312,7 @@ namespace WELDEFEN.WorkCellConfigurator
                         Logger.Trace(ex.StackTrace);
                     }
                 };
+                Global.WorkCellView3D.FormClosed += _view3DClosed;
 
             }
             catch (Exception ex)
@@ -327,7 +334,7 @@ namespace WELDEFEN.WorkCellConfigurator
         /// With unique set, an existing document whose tab text equals the prefix is shown again
         /// instead of a new one being created. Otherwise a numbered title is used, such as
         /// "PlcBlocks_1", then "PlcBlocks_2", and so on. On an exception this returns null, and the
-        /// callers that then set DockState do not check for it.
+        /// callers then leave DockState as it is.
         /// </summary>
         private T LaunchTool<T>(Func<T> create, string prefix, bool unique = true,
             DockAreas dock_area = DockAreas.Document) where T : DockContent
@@ -401,40 +408,40 @@ namespace WELDEFEN.WorkCellConfigurator
             {
                 return new FormHWConfig(typeof(RobotServer));      
             }, "RobotConfig", true, DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockBottom | DockAreas.Document);
-            wc.DockState = DockState.Document;
+            wc?.DockState = DockState.Document;
         }
 
         private void btPlcConfig_Click(object sender, EventArgs e)
         {
             var wc = LaunchTool<FormHWConfig>(() => { return new FormHWConfig(typeof(PlcServer)); }, "PlcConfig", true, DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockBottom | DockAreas.Document);
-            wc.DockState = DockState.Document;
+            wc?.DockState = DockState.Document;
 
         }
 
         private void btOsExplorer_Click(object sender, EventArgs e)
         {
             var wc = LaunchTool<FormHWConfig>(() => { return new FormHWConfig(typeof(LotusAPI.OS.NodeInfo)); }, "AbeoOS", true, DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockBottom | DockAreas.Document);
-            wc.DockState= DockState.Document;
+            wc?.DockState= DockState.Document;
         }
 
         private void btPlcMonitor_Click(object sender, EventArgs e)
         {
             var wc = LaunchTool(() => { return new FormView(); }, "PlcBlocks", false);
-            wc.DockState = DockState.Document;
+            wc?.DockState = DockState.Document;
         
         }
 
         private void btScannerTest_Click(object sender, EventArgs e)
         {
             var wc = LaunchTool(() => { return new FormPointcloudView(); }, "ScannerTest", false, DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockBottom | DockAreas.Document);
-            wc.DockState = DockState.Document;
+            wc?.DockState = DockState.Document;
 
         }
 
         private void btScannerConfig_Click(object sender, EventArgs e)
         {
             var wc = LaunchTool<FormHWConfig>(() => { return new FormHWConfig(typeof(ScannerServer)); }, "ScannerConfig", true, DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockBottom | DockAreas.Document);
-            wc.DockState = DockState.Document;
+            wc?.DockState = DockState.Document;
         }
 
         private void btLogViewShowHide_Click(object sender, EventArgs e)

@@ -10,6 +10,7 @@ using Abeo.Controls.Common;
 using LotusAPI;
 using LotusAPI.HW;
 using LotusAPI.OS;
+using WeifenLuo.WinFormsUI.Docking;
 using WELDEFEN.Common.WorkCell;
 using WELDEFEN.WorkCellConfigurator;
 using WELDEFEN.WorkCellConfigurator.Forms;
@@ -199,6 +200,23 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
             {
                 Assert.Equal("Seam", ((List<IPLC.MemoryBlock>)Value(setting, "MemoryBlocks")).Single().Name);
             }
+        }
+
+        [Fact]
+        public void ConfigMenu_ShowsOneViewAndATabOfAnotherTypeUnderItsTitleWithoutFailing()
+        {
+            var dock = Get<DockPanel>(Main, "dockpanel");
+            Call(Main, "btRobotConfig_Click", null, EventArgs.Empty);
+            Call(Main, "btRobotConfig_Click", null, EventArgs.Empty);
+            var robots = dock.Documents.OfType<FormHWConfig>().Single(d => d.Text == "RobotConfig");
+            var other = new DockContent { Text = "ScannerConfig" };
+            other.Show(dock, DockState.Document);
+
+            Call(Main, "btScannerConfig_Click", null, EventArgs.Empty);
+
+            Assert.Same(other, dock.Documents.Single(d => d.DockHandler.TabText == "ScannerConfig"));
+            robots.Close();
+            other.Close();
         }
 
         [Fact]

@@ -205,7 +205,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
                     if (SettObj is LotusAPI.HW.PLC.PlcMelsec.MySetting)
                     {
                         var setting = (SettObj as LotusAPI.HW.PLC.PlcMelsec.MySetting);
-                        FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1} ({2}:{3})", serverObj.Type, serverObj.Name, setting.IP, setting.Port),
+                        using FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1} ({2}:{3})", serverObj.Type, serverObj.Name, setting.IP, setting.Port),
                             setting.InputCount, setting.InputDevice, setting.OutputDevice, setting.PinMap, setting.MemoryBlocks);
                         // Settings are written back only when the editor returns OK; cancelling
                         // leaves them untouched.
@@ -225,7 +225,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
                     else if (SettObj is LotusAPI.HW.PLC.PlcLS.MySetting)
                     {
                         var setting = (SettObj as LotusAPI.HW.PLC.PlcLS.MySetting);
-                        FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1} ({2})", serverObj.Type, serverObj.Name, setting.IP),
+                        using FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1} ({2})", serverObj.Type, serverObj.Name, setting.IP),
                             setting.InputCount, setting.InputDevice, setting.OutputDevice, setting.PinMap, setting.MemoryBlocks);
                         if (frmPE.ShowDialog() == DialogResult.OK)
                         {
@@ -239,7 +239,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
                     else if (SettObj is LotusAPI.HW.PLC.PlcSiemens.MySetting)
                     {
                         var setting = (SettObj as LotusAPI.HW.PLC.PlcSiemens.MySetting);
-                        FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1} ({2})", serverObj.Type, serverObj.Name, setting.IP),
+                        using FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1} ({2})", serverObj.Type, serverObj.Name, setting.IP),
                             setting.InputCount, setting.InputAddress, setting.OutputAddress, setting.PinMap, setting.MemoryBlocks);
                         if (frmPE.ShowDialog() == DialogResult.OK)
                         {
@@ -253,7 +253,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
                     else if (SettObj is LotusAPI.HW.PlcFuji.MySetting)
                     {
                         var setting = (SettObj as LotusAPI.HW.PlcFuji.MySetting);
-                        FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1} ({2})", serverObj.Type, serverObj.Name, setting.IP),
+                        using FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1} ({2})", serverObj.Type, serverObj.Name, setting.IP),
                             setting.InputCount, setting.InputDevice, setting.OutputDevice, setting.PinMap, setting.MemoryBlocks);
                         if (frmPE.ShowDialog() == DialogResult.OK)
                         {
@@ -270,7 +270,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
                         // This setting type has no input count or memory blocks: 32 inputs are
                         // passed and blocks are null, so only the pin map and the addresses are
                         // written back.
-                        FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1} ({2})", serverObj.Type, serverObj.Name, setting.IP),
+                        using FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1} ({2})", serverObj.Type, serverObj.Name, setting.IP),
                             32, setting.InputDevice, setting.OutputDevice, setting.PinMap, null);
                         if (frmPE.ShowDialog() == DialogResult.OK)
                         {
@@ -282,7 +282,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
                     else if (SettObj is LotusAPI.HW.PLC.PlcSimulator.MySetting)
                     {
                         var setting = (SettObj as LotusAPI.HW.PLC.PlcSimulator.MySetting);
-                        FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1}", serverObj.Type, serverObj.Name),
+                        using FormPinMapEditor frmPE = new FormPinMapEditor(string.Format("[{0}] {1}", serverObj.Type, serverObj.Name),
                             setting.InputCount, setting.InputDevice, setting.OutputDevice, setting.PinMap, setting.MemoryBlocks);
                         if (frmPE.ShowDialog() == DialogResult.OK)
                         {
