@@ -134,6 +134,8 @@ namespace WELDEFEN.App.DBViewer
                 }
 
                 grandParent?.AdjustHeight();
+                // The node's handlers are still attached, so the query is rebuilt without it.
+                ConditionChanged?.Invoke(this, EventArgs.Empty);
             };
 
             cbbCOL.TextChanged += (s, e) =>
@@ -177,15 +179,16 @@ namespace WELDEFEN.App.DBViewer
             else
             {
                 // 24 reserves the group's title strip. For example, two leaves of 48 give 24 + 96
-                // + 3 = 123. The new height then propagates up so every ancestor grows with it.
+                // + 3 = 123.
                 var i = 24;
                 foreach (Control c in panel.Controls)
                 {
                     i += c.Height;
                 }
                 Height = i + 3;
-                GetParent()?.AdjustHeight();
             }
+            // The new height propagates up so every ancestor grows or shrinks with it.
+            GetParent()?.AdjustHeight();
         }
 
         void AddCond(string cond = "")

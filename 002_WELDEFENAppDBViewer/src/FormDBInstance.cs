@@ -158,7 +158,7 @@ namespace WELDEFEN.App.DBViewer
         {
             try
             {
-                var frm = new FormQueryBuilder(_db);
+                using var frm = new FormQueryBuilder(_db);
                 if (frm.ShowDialog() == DialogResult.Cancel)
                     return;
                 queryEdit.Text = frm.Query;

@@ -164,12 +164,12 @@ namespace WELDEFEN.App.DBViewer
                 }
 
                 string sql = qb.ToSql();
-                // Plain text replacement also splits a table or column name that contains one of
-                // these words.
-                sql = sql.Replace("WHERE", "\nWHERE")
-                         .Replace("FROM", "\nFROM")
-                         .Replace("ORDER BY", "\nORDER BY")
-                         .Replace("LIMIT", "\nLIMIT")
+                // Only a keyword with a space on either side starts a line, so a table or column name
+                // that contains one, such as LIMITS, stays whole.
+                sql = sql.Replace(" WHERE ", " \nWHERE ")
+                         .Replace(" FROM ", " \nFROM ")
+                         .Replace(" ORDER BY ", " \nORDER BY ")
+                         .Replace(" LIMIT ", " \nLIMIT ")
                          ;
                 queryEdit.Text = sql;
                 queryEdit.Refresh();
@@ -191,11 +191,11 @@ namespace WELDEFEN.App.DBViewer
             // table change keep the old column set.
             ConditionView view = new ConditionView(cond, _colNames);
             view.Dock = System.Windows.Forms.DockStyle.Top;
-            // Bringing a top-docked control to the front places it below the controls docked
-            // earlier.
-            view.BringToFront();
             view.ConditionChanged += (s, _) => { RebuildQuery(); };
             panelConds.Controls.Add(view);
+            // Bringing a top-docked control to the front places it below the controls docked
+            // earlier; it has to be in the panel for that.
+            view.BringToFront();
             ResumeLayout();
         }
 

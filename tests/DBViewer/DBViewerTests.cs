@@ -246,6 +246,9 @@ namespace WELDEFEN.Tests.DBViewer
                 Get<ComboBox>(children[2], "cbbVALUE").Text = "'R1'";
 
                 Assert.Equal("(((\"id\"=4) OR (\"id\"=3)) AND (\"id\">2) AND (\"name\"='R1'))", qb.GetCondition());
+
+                Raise(Get<Label>(children[1], "btCLOSE"), "OnDoubleClick", EventArgs.Empty);
+                Assert.Contains("WHERE (((\"id\"=4) OR (\"id\"=3)) AND (\"name\"='R1'))", Get<TextEditorControl>(qb, "queryEdit").Text);
             }
         }
 
