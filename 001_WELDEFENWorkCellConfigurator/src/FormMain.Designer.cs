@@ -38,9 +38,9 @@ namespace WELDEFEN.WorkCellConfigurator
             this.pointcloudVToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.dockpanel = new WinFormsUI.Docking.DockPanel();
-            this.default_theme = new WinFormsUI.Docking.VS2015BlueTheme();
-            this.toolstripExtender = new WinFormsUI.Docking.VisualStudioToolStripExtender(this.components);
+            this.dockpanel = new WeifenLuo.WinFormsUI.Docking.DockPanel();
+            this.default_theme = new WeifenLuo.WinFormsUI.Docking.VS2015BlueTheme();
+            this.toolstripExtender = new WeifenLuo.WinFormsUI.Docking.VisualStudioToolStripExtender(this.components);
             this.trayIcon = new System.Windows.Forms.NotifyIcon(this.components);
             this.flatStatusBar1 = new Abeo.Controls.ZeroCode.FlatStatusBar();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
@@ -453,9 +453,9 @@ namespace WELDEFEN.WorkCellConfigurator
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem openToolStripMenuItem;
         private Abeo.Controls.ZeroCode.FlatStatusBar flatStatusBar1;
-        private WinFormsUI.Docking.DockPanel dockpanel;
-        private WinFormsUI.Docking.VS2015BlueTheme default_theme;
-        private WinFormsUI.Docking.VisualStudioToolStripExtender toolstripExtender;
+        private WeifenLuo.WinFormsUI.Docking.DockPanel dockpanel;
+        private WeifenLuo.WinFormsUI.Docking.VS2015BlueTheme default_theme;
+        private WeifenLuo.WinFormsUI.Docking.VisualStudioToolStripExtender toolstripExtender;
         private System.Windows.Forms.ToolStripMenuItem saveToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem toolToolStripMenuItem;
         private System.Windows.Forms.NotifyIcon trayIcon;

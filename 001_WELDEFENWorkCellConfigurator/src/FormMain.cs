@@ -185,7 +185,7 @@ namespace WELDEFEN.WorkCellConfigurator
         /// Only the log view is restored from a saved layout; any other persisted content maps to
         /// null.
         /// </summary>
-        private WinFormsUI.Docking.IDockContent GetContentFromPersistString(string content)
+        private WeifenLuo.WinFormsUI.Docking.IDockContent GetContentFromPersistString(string content)
         {
             if (content == typeof(DockContentLogView).ToString()) return _logview;         
             return null;

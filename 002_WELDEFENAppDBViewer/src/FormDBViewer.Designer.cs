@@ -18,8 +18,8 @@ namespace WELDEFEN.App.DBViewer
             this.components = new System.ComponentModel.Container();
             this.mainMenu = new System.Windows.Forms.MenuStrip();
             this.connectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.dockPanel = new WinFormsUI.Docking.DockPanel();
-            this.theme = new WinFormsUI.Docking.VS2015BlueTheme();
+            this.dockPanel = new WeifenLuo.WinFormsUI.Docking.DockPanel();
+            this.theme = new WeifenLuo.WinFormsUI.Docking.VS2015BlueTheme();
             this.mainMenu.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -42,7 +42,7 @@ namespace WELDEFEN.App.DBViewer
             // dockPanel
             // 
             this.dockPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dockPanel.DocumentStyle = WinFormsUI.Docking.DocumentStyle.DockingWindow;
+            this.dockPanel.DocumentStyle = WeifenLuo.WinFormsUI.Docking.DocumentStyle.DockingWindow;
             this.dockPanel.Location = new System.Drawing.Point(0, 24);
             this.dockPanel.Name = "dockPanel";
             this.dockPanel.Size = new System.Drawing.Size(1272, 667);
@@ -69,7 +69,7 @@ namespace WELDEFEN.App.DBViewer
 
         private System.Windows.Forms.MenuStrip mainMenu;
         private System.Windows.Forms.ToolStripMenuItem connectToolStripMenuItem;
-        private WinFormsUI.Docking.DockPanel dockPanel;
-        private WinFormsUI.Docking.VS2015BlueTheme theme;
+        private WeifenLuo.WinFormsUI.Docking.DockPanel dockPanel;
+        private WeifenLuo.WinFormsUI.Docking.VS2015BlueTheme theme;
     }
 }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace WELDEFEN.WorkCellConfigurator.Forms
 {
-    public partial class FormHWConfig : WinFormsUI.Docking.DockContent
+    public partial class FormHWConfig : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         /// <summary>
         /// Editor window for one device list, chosen by ObjT: robot, PLC or scanner servers from

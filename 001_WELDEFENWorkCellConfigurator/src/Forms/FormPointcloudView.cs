@@ -10,7 +10,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
     /// Docked view that polls the selected scanner with a "Scan" request on each timer tick and
     /// renders the returned cloud into one scene object.
     /// </summary>
-    public class FormPointcloudView : WinFormsUI.Docking.DockContent
+    public class FormPointcloudView : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         private LotusAPI.Controls.SceneViewer _sv;
 

@@ -10,7 +10,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
     /// Docked view that subscribes to the selected controller's data topic and redraws all memory
     /// blocks on each message.
     /// </summary>
-    public class FormView : WinFormsUI.Docking.DockContent
+    public class FormView : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         private LotusAPI.OS.Subscriber_<LotusAPI.Json> _plcsub;
 
