@@ -39,11 +39,11 @@ namespace WELDEFEN.WorkCellConfigurator
             Global.InitSetting();
             // The log directory from settings replaces the designer value, so InitSetting must run
             // before this line.
-            logFileWatcher.LogDirectory = (string)Global.Setting.LogDir;
+            logFileWatcher.LogDirectory = Global.Setting.LogDir;
             logFileWatcher.LogFileChangedEvent += OnLogFileChanged;
             logFileWatcher.Start();
             // start crash report
-            AppUtils.SetupCrashResport((string)Global.Setting.CrashReportDir, true);
+            AppUtils.SetupCrashResport(Global.Setting.CrashReportDir, true);
             LotusAPI.Library.Initialize();
             LotusAPI.Registry.SetApplicationName("WELDEFEN.WorkCellConfigurator");
             IsMdiContainer = true;
@@ -72,10 +72,10 @@ namespace WELDEFEN.WorkCellConfigurator
                         // Only one client is served per loop iteration: the server is disposed
                         // after reading one line, and a new instance is created on the next pass,
                         // so a second launch can connect once the previous exchange has finished.
-                        using (var pipeSerer = new NamedPipeServerStream(Application.ProductName, PipeDirection.In))
-                        using (var reader = new StreamReader(pipeSerer))
+                        using (var pipeServer = new NamedPipeServerStream(Application.ProductName, PipeDirection.In))
+                        using (var reader = new StreamReader(pipeServer))
                         {
-                            await pipeSerer.WaitForConnectionAsync();
+                            await pipeServer.WaitForConnectionAsync();
                             string text = reader.ReadLine();
                             if (text == "SHOW")
                             {
@@ -350,8 +350,7 @@ namespace WELDEFEN.WorkCellConfigurator
                         exist.DockAreas = dock_area;
                         // If a document with this title exists but is of another type, the cast
                         // yields null.
-                        var retval = exist as T;
-                        return retval;
+                        return exist as T;
                     }
                     else
                     {

@@ -37,18 +37,18 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
                 // only logged, leaving that device stopped.
                 if (objlist.ObjectType == typeof(WELDEFEN.Common.WorkCell.RobotServer))
                 {
-                    ((WELDEFEN.Common.WorkCell.HwServerBase)Global.RobotServers[idx]).Stop();
-                    ((WELDEFEN.Common.WorkCell.HwServerBase)Global.RobotServers[idx]).Start();
+                    Global.RobotServers[idx].Stop();
+                    Global.RobotServers[idx].Start();
                 }
                 else if (objlist.ObjectType == typeof(WELDEFEN.Common.WorkCell.PlcServer))
                 {
-                    ((WELDEFEN.Common.WorkCell.HwServerBase)Global.PlcServers[idx]).Stop();
-                    ((WELDEFEN.Common.WorkCell.HwServerBase)Global.PlcServers[idx]).Start();
+                    Global.PlcServers[idx].Stop();
+                    Global.PlcServers[idx].Start();
                 }
                 else if (objlist.ObjectType == typeof(WELDEFEN.Common.WorkCell.ScannerServer))
                 {
-                    ((WELDEFEN.Common.WorkCell.HwServerBase)Global.ScannerServers[idx]).Stop();
-                    ((WELDEFEN.Common.WorkCell.HwServerBase)Global.ScannerServers[idx]).Start();
+                    Global.ScannerServers[idx].Stop();
+                    Global.ScannerServers[idx].Start();
                 }
             }
             catch (Exception e1)
@@ -86,12 +86,11 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
                 // Runs on the UI thread once a second and replaces the whole list with a fresh
                 // node snapshot. Any failure is swallowed so a missing node service only leaves
                 // the last list on screen.
-                timer1.Tick += (object e, EventArgs n) =>
+                timer1.Tick += (s, e) =>
                 {
                     try
                     {
-                        LotusAPI.OS.NodeInfo[] x = LotusAPI.OS.AbeoOS.GetNodes();
-                        objlist.SetObjectList(x.ToList());
+                        objlist.SetObjectList(LotusAPI.OS.AbeoOS.GetNodes().ToList());
                     }
                     catch { }
                 };

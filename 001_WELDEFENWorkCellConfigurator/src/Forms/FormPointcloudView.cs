@@ -52,7 +52,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
             _tmr.Interval = 30000;
             _tmr.Tick += _tmr_Tick;
             _tmr.Start();
-            FormClosed += (e, n) =>
+            FormClosed += (s, e) =>
             {
                 _tmr?.Stop();
                 _client?.Disconnect();
@@ -133,7 +133,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
 
         }//end of method
 
-        private void flatComboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbbScanInterval_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (_tmr == null)
                 return;
@@ -232,7 +232,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
             this.cbbScanInterval.Name = "cbbScanInterval";
             this.cbbScanInterval.Size = new System.Drawing.Size(173, 30);
             this.cbbScanInterval.TabIndex = 3;
-            this.cbbScanInterval.SelectedIndexChanged += new System.EventHandler(this.flatComboBox1_SelectedIndexChanged);
+            this.cbbScanInterval.SelectedIndexChanged += new System.EventHandler(this.cbbScanInterval_SelectedIndexChanged);
             // 
             // flatPanel1
             // 

@@ -64,7 +64,7 @@ namespace WELDEFEN.WorkCellConfigurator.Forms
                                     var block = LotusAPI.JsonUtils.Read<LotusAPI.HW.IPLC.MemoryBlock>(data[key]);                                  
                                     // Each int is cast to byte, so only its low 8 bits are kept,
                                     // e.g. 300 becomes 44.
-                                    var array = data[key]["Data"].GetInt32Array().ToList().Select(x => (byte)x).ToArray();
+                                    var array = data[key]["Data"].GetInt32Array().Select(x => (byte)x).ToArray();
 
                                     block.SetData(array);
                                     this.view.AddText($"{block} = [{block.Contents}]", this.Font, System.Drawing.Color.White);
