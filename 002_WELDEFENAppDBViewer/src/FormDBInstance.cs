@@ -106,9 +106,7 @@ namespace WELDEFEN.App.DBViewer
                 // Only the first selection range is replaced; the caret offset is ignored when
                 // text is selected.
                 var s = sel.SelectionCollection[0];
-                int offsetSel = s.Offset;
-                int length = s.Length;
-                doc.Replace(offsetSel, length, n);
+                doc.Replace(s.Offset, s.Length, n);
             }
             else
             {
