@@ -14,7 +14,7 @@ using Xunit;
 namespace WELDEFEN.Tests.WorkCellConfigurator
 {
     /// <summary>
-    /// The main window's jobs, in the order of their names, so that Start sees the log view as
+    /// The main window's jobs, in the order of their names, so that Launch sees the log view as
     /// the program starts. Minimizing needs a window manager, which the test display lacks;
     /// closing takes the same way to the tray.
     /// </summary>
@@ -26,7 +26,7 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
         private static ListBox.ObjectCollection LogLines => Get<ListBox>(LogView, "_lines").Items;
 
         [Fact]
-        public void Job6_About_ShowsTheAboutBox()
+        public void About_ShowsTheAboutBox()
         {
             string shown = null;
             WhenShown<Form>(f => { shown = f.Text; f.Close(); }, "About WELDEFEN WorkCell Configurator");
@@ -35,7 +35,7 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
         }
 
         [Fact]
-        public void Job5_LogView_DocksAtBottomShowsTheLogAndEmptiesOnANewLogFile()
+        public void LogView_DocksAtBottomShowsTheLogAndEmptiesOnANewLogFile()
         {
             Call(Main, "btLogViewShowHide_Click", null, EventArgs.Empty);
             Assert.Equal(DockState.DockBottom, LogView.DockState);
@@ -58,7 +58,7 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
         }
 
         [Fact]
-        public void Job3_Close_HidesToTrayAndRestoreOrDoubleClickBringsItBack()
+        public void Close_HidesToTrayAndRestoreOrDoubleClickBringsItBack()
         {
             var tray = Get<NotifyIcon>(Main, "trayIcon");
             Main.Close();
@@ -77,7 +77,7 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
         }
 
         [Fact]
-        public void Job2_SecondLaunch_SendsShowAndTheFirstRestoresItself()
+        public void SecondLaunch_SendsShowAndTheFirstRestoresItself()
         {
             Main.Close();
             Assert.False(Main.Visible);
@@ -90,7 +90,7 @@ namespace WELDEFEN.Tests.WorkCellConfigurator
         }
 
         [Fact]
-        public void Job1_Start_ShowsMenuToolbarStatusBarAndTheLogViewDocument()
+        public void Launch_ShowsMenuToolbarStatusBarAndTheLogViewDocument()
         {
             Assert.True(Main.Visible);
             Assert.Equal(new[] { "&File", "&View", "&Hardware", "&Tool", "&Help" }, Get<MenuStrip>(Main, "mainMenu").Items.Cast<ToolStripItem>().Select(i => i.Text));
